@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public class CloseEnemyIntroPanel : MonoBehaviour
+{
+    public GameObject enemyIntroPanel;
+
+    public void CloseIntroPanel()
+    {
+        enemyIntroPanel.SetActive(false);
+    }
+}

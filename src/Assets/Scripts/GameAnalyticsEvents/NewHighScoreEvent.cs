@@ -1,0 +1,10 @@
+using UnityEngine;
+
+public class NewHighscoreSOundEvent : MonoBehaviour
+{
+    public EndlessAudioController acReference;
+    public void PlayNewHighscoreSound()
+    {
+        acReference.PlayNewHighscoreAudio();
+    }
+}

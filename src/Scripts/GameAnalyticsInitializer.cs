@@ -1,0 +1,9 @@
+using GameAnalyticsSDK;
+using UnityEngine;
+public class GameAnalyticsInitializer : MonoBehaviour
+{
+    void Start()
+    {
+        GameAnalytics.Initialize();
+    }
+}

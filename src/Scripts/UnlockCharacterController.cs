@@ -55,7 +55,7 @@ public class UnlockCharacterController : MonoBehaviour
 
     public void UnlockWithPotions(GameObject coverButton)
     {
-        PlayerPrefs.SetInt("Collectible", PlayerPrefs.GetInt("Collectible", 0) + 5);
+        PlayerPrefs.SetInt("Collectible", PlayerPrefs.GetInt("Collectible", 0) - 5);
         coverButton.SetActive(false);
     }
 

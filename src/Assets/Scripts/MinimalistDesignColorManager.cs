@@ -82,7 +82,7 @@ public class MinimalistDesignColorManager : MonoBehaviour
                 {
                     bgSpriteRenderers[i].sprite = yellowBGSprites[i];
                 }
-                trackSpriteRenderer.sprite = diffColorTrackShadowSprites[1];
+                trackSpriteRenderer.sprite = diffColorTrackShadowSprites[2];
                 bgSpriteRenderers[1].transform.localPosition = new Vector3(-0.52f, 0, 0);
                 bgSpriteRenderers[2].transform.localPosition = new Vector3(0, 0, 0);
                 bgSpriteRenderers[1].sortingOrder = -2;

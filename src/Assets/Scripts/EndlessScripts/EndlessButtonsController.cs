@@ -8,7 +8,7 @@ public class EndlessButtonsController : MonoBehaviour
 
     public void RestartButton()
     {
-        if (AudioController.isSoundOn)
+        if (EndlessAudioController.isSoundOn)
         {
             uiAudioSource.PlayOneShot(buttonSoundClip);
         }
@@ -17,7 +17,7 @@ public class EndlessButtonsController : MonoBehaviour
 
     public void HomeButton()
     {
-        if (AudioController.isSoundOn)
+        if (EndlessAudioController.isSoundOn)
         {
             uiAudioSource.PlayOneShot(buttonSoundClip);
         }

@@ -42,7 +42,7 @@ public class EndlessGameController : MonoBehaviour
 
         SpawnEnemiesOnSineWave.enemyCallNumber = 2;
 
-        GameAnalyticsSDK.GameAnalytics.NewProgressionEvent(GameAnalyticsSDK.GAProgressionStatus.Start, "EndlessGame");
+        GameAnalyticsSDK.GameAnalytics.NewProgressionEvent(GameAnalyticsSDK.GAProgressionStatus.Start, "EndlessStart");
     }
 
     void Update()

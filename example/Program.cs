@@ -84,7 +84,7 @@ public static class Program
         Transform transform = obj.transform;
         Quaternion rotation = transform.rotation;
         float angle = Mathf.Atan2(2 * (rotation.w * rotation.z + rotation.x * rotation.y), 1 - 2 * (rotation.y * rotation.y + rotation.z * rotation.z)) * Mathf.Rad2Deg;
-        Console.WriteLine(obj.name + (obj.activeSelf ? " active" : " inactive") + (obj.activeInHierarchy ? "" : " (not in hierarchy)")
+        Console.WriteLine(obj.name + (obj.activeSelf ? " active" : " inactive") + (obj.activeSelf && !obj.activeInHierarchy ? " (parent inactive)" : "")
             + ", tag " + obj.tag + ", position " + transform.position + ", local scale " + transform.localScale + ", rotation z " + Format(angle)
             + (transform.parent == null ? "" : ", parent " + transform.parent.name));
         foreach (Component component in obj.GetComponents<Component>().Skip(1))

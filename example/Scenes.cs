@@ -308,6 +308,7 @@ public static class Scenes
         {
             var tutorial = Add<TutorialController>("Tutorial");
             tutorial.tapToSwitchText = Add<TMP_Text>("TapToSwitchText");
+            tutorial.tapToSwitchText.text = "Tap to switch";
             tutorial.tutorialTextBGImage = Add<Image>("TutorialTextBG");
             tutorial.blackColor = black;
             tutorial.whiteColor = white;

@@ -124,7 +124,7 @@ public static class Scenes
         menu.unlockCharacterPanel = Obj("UnlockPanel", null, false);
         var unlock = menu.unlockCharacterPanel.AddComponent<UnlockCharacterController>();
         unlock.characterHighlighters = Enumerable.Range(0, Characters).Select(i => Add<Image>("Character" + i + "Highlight", menu.unlockCharacterPanel)).ToArray();
-        unlock.unlockButtons = Enumerable.Range(1, Characters - 1).Select(i => Obj("Cover" + i, menu.unlockCharacterPanel)).ToArray();
+        unlock.unlockButtons = Enumerable.Range(0, Characters - 1).Select(i => Obj("Cover" + i, menu.unlockCharacterPanel)).ToArray();
 
         Add<PrivacyPolicyController>("PrivacyPolicy").privacyPolicyPanel = Obj("PrivacyPanel", null, false);
         Add<AdsInitializer>("Ads");

@@ -72,7 +72,7 @@ public class EndlessTests
         }
         Game.Tap("EndlessGame");
         Game.Wait(2);
-        Assert.Equal(EndlessGameController.lerpToSelectedSide ? 0.6f : -0.6f, Game.Find("MummyBody").transform.localPosition.y, 2);
+        Assert.Equal(0.6f, Game.Find("MummyBody").transform.localPosition.y, 2);
         Assert.NotEqual(0, Game.Find("ArmMonster(Clone)").transform.localRotation.z);
     }
 

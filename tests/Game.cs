@@ -17,9 +17,11 @@ static class Game
     }
 
     // A launch with no saved progress: the main menu first, as the game starts, then the scene.
+    // The endless side is the one static that no scene resets: a launch starts it on the left.
     public static void Start(int scene = 0)
     {
         PlayerPrefs.DeleteAll();
+        EndlessGameController.lerpToSelectedSide = false;
         Load(0);
         if (scene != 0)
         {

@@ -35,6 +35,7 @@ public class LevelTests
         Assert.InRange(player.localPosition.x, 1.4f, 1.45f);
         Assert.Equal("SlowMoSprite" + 2 * ColorManager.colorNumber, Game.Get<Image>("SlowMoTimer").sprite.name);
         Assert.True(Game.Get<Camera>("MainCamera").backgroundColor.r < 0.2f);
+        Assert.True(Game.Get<SpriteRenderer>("InsideDecor").color.a < 0.1f);
     }
 
     [Fact]

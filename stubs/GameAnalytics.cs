@@ -15,12 +15,10 @@ namespace GameAnalyticsSDK
 
     public static class GameAnalytics
     {
-        public static bool initialized;
         public static readonly List<string> events = new List<string>();
 
         public static void Initialize()
         {
-            initialized = true;
             Host.Print("analytics initialized");
         }
 

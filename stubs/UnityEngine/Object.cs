@@ -223,8 +223,6 @@ namespace UnityEngine
 
         public Transform transform { get { return gameObject.transform; } }
 
-        public string tag { get { return gameObject.tag; } }
-
         public override string name { get { return gameObject.name; } set { gameObject.name = value; } }
 
         public bool CompareTag(string tag)

@@ -72,7 +72,7 @@ public static class Program
                 Console.WriteLine(string.Join(" ", Host.Prefs.OrderBy(pair => pair.Key).Select(pair => pair.Key + "=" + pair.Value)));
                 break;
             default:
-                Console.WriteLine(words.Length > 1 && target == null && words[0] != "wait" && words[0] != "key" && words[0] != "load"
+                Console.WriteLine((words[0] == "send" || words[0] == "show") && words.Length > 1 && target == null
                     ? "no object named " + words[1]
                     : "commands: wait SECONDS | send OBJECT METHOD [ARG] | key KEY | load INDEX | show OBJECT | list | prefs");
                 break;

@@ -96,7 +96,7 @@ public static class Scenes
         levelSelection.scrollBar.value = 1;
 
         var loading = Add<LoadingScript>("Loading", loadingParent ?? panel);
-        loading.loadingScreen = Obj("LoadingScreen", loadingParent ?? panel);
+        loading.loadingScreen = Obj("LoadingScreen", loadingParent ?? panel, false);
         loading.loadingSlider = Add<Slider>("LoadingSlider", loading.loadingScreen);
         loading.uiAudioSource = uiAudioSource;
         loading.buttonSoundClip = new AudioClip("ButtonClick");
@@ -266,7 +266,7 @@ public static class Scenes
                 return vertex.transform;
             }).ToArray();
             minimalistController.moveSpeed = 2;
-            minimalistController.maxNumberOfVertices = 3;
+            minimalistController.maxNumberOfVertices = 4;
 
             var minimalistColors = Add<MinimalistDesignColorManager>("MinimalistColors");
             minimalistColors.bgSpriteRenderers = Enumerable.Range(0, 3).Select(i => Add<SpriteRenderer>("Bg" + i)).ToArray();
@@ -535,7 +535,7 @@ public static class Scenes
         var score = Add<EndlessScoreController>("Score");
         score.currentScoreText = Add<TMP_Text>("ScoreText");
         score.highscoreText = Add<TMP_Text>("HighscoreText");
-        score.newHighscorePanel = Obj("NewHighscorePanel");
+        score.newHighscorePanel = Obj("NewHighscorePanel", null, false);
         score.newHighscorePanel.AddComponent<NewHighscoreSOundEvent>().acReference = audio;
         score.audioControllerReference = audio;
 

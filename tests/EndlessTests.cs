@@ -91,6 +91,16 @@ public class EndlessTests
         Assert.Equal(drained, EndlessTimerController.levelSlowMoTime);
         Game.Wait(0.2f);
         Assert.True(EndlessTimerController.levelSlowMoTime > drained);
+
+        // Dying while holding: the game stays stopped, and the release still counts after a revive.
+        Game.Send("EndlessGame", "MouseButtonDown");
+        GameOver();
+        Game.Wait(0.05f);
+        Assert.Equal(0, Time.timeScale);
+        Game.Send("EndlessGame", "MouseButtonUp");
+        Game.Send("Player", "ReviveButton");
+        Game.Wait(0.5f);
+        Assert.Equal(1, Time.timeScale);
     }
 
     [Fact]

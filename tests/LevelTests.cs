@@ -144,6 +144,22 @@ public class LevelTests
     }
 
     [Fact]
+    public void TheCharacterUnlockedIsOneStillLocked()
+    {
+        Game.Start();
+        for (int locked = 0; locked < 22; locked += 7)
+        {
+            for (int i = 0; i < 22; i++)
+            {
+                PlayerPrefs.SetInt("UnlockButton" + i, i == locked ? 0 : 1);
+            }
+            PlayerPrefs.SetInt("ThisLevel3", 0);
+            Complete(3);
+            Assert.Equal(1, PlayerPrefs.GetInt("UnlockButton" + locked));
+        }
+    }
+
+    [Fact]
     public void APotionCountsOnce()
     {
         Game.Start(3);
@@ -168,6 +184,7 @@ public class LevelTests
 
         Game.Send("Buttons", "_LevelSelectionPanelButton");
         Assert.True(Game.Find("LevelSelectPanel").activeSelf);
+        Assert.False(Game.Find("LoadingScreen").activeSelf);
         Host.PressKey(KeyCode.Escape);
         Game.Wait(0.05f);
         Assert.False(Game.Find("LevelSelectPanel").activeSelf);
@@ -223,5 +240,8 @@ public class LevelTests
         Game.Wait(1);
         Assert.Equal(2, holder.position.x, 3);
         Assert.InRange(holder.position.y, 0.5f, 1.5f);
+        Game.Wait(6.4f);
+        Assert.Equal(2, holder.position.y, 3);
+        Assert.InRange(holder.position.x, -0.5f, 0.5f);
     }
 }

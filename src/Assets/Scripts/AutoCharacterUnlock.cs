@@ -25,9 +25,9 @@ public class AutoCharacterUnlock : MonoBehaviour
             {
                 newItemUnlocked.SetActive(true);
                 int i = Random.Range(0, 22);
-                if (PlayerPrefs.GetInt("UnlockButton" + i, 0) == 1)
+                for (int j = 0; j < 22 && PlayerPrefs.GetInt("UnlockButton" + i, 0) == 1; j++)
                 {
-                    i = Random.Range(0, 22);
+                    i = (i + 1) % 22;
                 }
                 PlayerPrefs.SetInt("UnlockButton" + i, 1);
                 PlayerPrefs.SetInt("ThisLevel" + playerPrefNumber, 1);

@@ -36,7 +36,7 @@ public class MinimalistGameController : MonoBehaviour
 		if (playerHolderTransform.position == verticeTransforms[currentVertice].position)
 		{
 			currentVertice++;
-			if (currentVertice > maxNumberOfVertices)
+			if (currentVertice >= maxNumberOfVertices)
 			{
 				currentVertice = 0;
 			}

@@ -109,7 +109,7 @@ public class EndlessGameController : MonoBehaviour
 
     public void MouseButtonHeld()
     {
-        if (EndlessTimerController.canUseSloMo)
+        if (EndlessTimerController.canUseSloMo && !EndlessPlayerController.isGameOver)
         {
             startSlowMoAfterSeconds += Time.deltaTime;
             if (startSlowMoAfterSeconds >= 0.15f)
@@ -126,10 +126,10 @@ public class EndlessGameController : MonoBehaviour
 
     public void MouseButtonUp()
     {
+        buttonHeldDown = false;
+        startSlowMoAfterSeconds = 0;
         if (!EndlessPlayerController.isGameOver)
         {
-            buttonHeldDown = false;
-            startSlowMoAfterSeconds = 0;
             Time.timeScale = EndlessSpeedHandler.currentTimeScale;
             Time.fixedDeltaTime = 0.02f * Time.timeScale;
 

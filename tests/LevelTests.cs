@@ -157,6 +157,9 @@ public class LevelTests
             Complete(3);
             Assert.Equal(1, PlayerPrefs.GetInt("UnlockButton" + locked));
         }
+        PlayerPrefs.SetInt("ThisLevel3", 0);
+        Complete(3);
+        Assert.False(Game.Find("NewItemUnlocked").activeSelf);
     }
 
     [Fact]

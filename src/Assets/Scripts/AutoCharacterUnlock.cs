@@ -23,12 +23,12 @@ public class AutoCharacterUnlock : MonoBehaviour
         {
             if(PlayerPrefs.GetInt("ThisLevel" + playerPrefNumber, 0) == 0)
             {
-                newItemUnlocked.SetActive(true);
                 int i = Random.Range(0, 22);
                 for (int j = 0; j < 22 && PlayerPrefs.GetInt("UnlockButton" + i, 0) == 1; j++)
                 {
                     i = (i + 1) % 22;
                 }
+                newItemUnlocked.SetActive(PlayerPrefs.GetInt("UnlockButton" + i, 0) == 0);
                 PlayerPrefs.SetInt("UnlockButton" + i, 1);
                 PlayerPrefs.SetInt("ThisLevel" + playerPrefNumber, 1);
             }

@@ -266,7 +266,7 @@ public static class Scenes
                 return vertex.transform;
             }).ToArray();
             minimalistController.moveSpeed = 2;
-            minimalistController.maxNumberOfVertices = 4;
+            minimalistController.maxNumberOfVertices = minimalistController.verticeTransforms.Length;
 
             var minimalistColors = Add<MinimalistDesignColorManager>("MinimalistColors");
             minimalistColors.bgSpriteRenderers = Enumerable.Range(0, 3).Select(i => Add<SpriteRenderer>("Bg" + i)).ToArray();
